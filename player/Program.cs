@@ -147,7 +147,7 @@ public static class Program
 		var t = o.transform;
 		var text = name + ": active " + o.activeInHierarchy + ", position " + t.position + ", rotation " + t.localRotation.eulerAngles + ", scale " + t.localScale;
 		if (o.renderer != null)
-			text += ", texture " + o.renderer.material.mainTexture?.name;
+			text += ", renderer " + (o.renderer.enabled ? "on" : "off") + ", texture " + o.renderer.material.mainTexture?.name;
 		var box = o.GetComponent<BoxCollider>();
 		if (box != null)
 			text += ", collider " + (box.enabled ? "on" : "off");

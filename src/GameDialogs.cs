@@ -56,6 +56,7 @@ public class GameDialogs : MonoBehaviour
 				if(hit.collider.name == "main"){
 					Debug.Log("main");
 					Time.timeScale = 1.0f;
+					mainmenu.Isabck = true;
 					Application.LoadLevel (0);
 				}
 				if(hit.collider.name == "next"){
@@ -157,6 +158,8 @@ public class GameDialogs : MonoBehaviour
 
 	public void Btn_Main ()
 	{
+		Time.timeScale = 1.0f;
+		mainmenu.Isabck = true;
 		Application.LoadLevel (0);
 
 		

@@ -106,8 +106,7 @@ public class VehicleSelection : MonoBehaviour {
 			}
 					else if (PlayerPrefs.GetInt ("VehicleColor")==2) // Selcted Green
 					{
-					// Green accepts a score equal to the price; red and yellow below need strictly
-					// more. With score 5000 green sells, but red at 10000 needs 10001.
+					// Every colour accepts a score equal to its price.
 					if (PlayerPrefs.GetInt ("score") >= PlayerPrefs.GetInt ("green")) {
 						PlayerPrefs.SetInt("score",PlayerPrefs.GetInt ("score")- PlayerPrefs.GetInt("green"));
 						// Price is zeroed after buying, so later visits show 0 and selecting again
@@ -124,7 +123,7 @@ public class VehicleSelection : MonoBehaviour {
 		}
 					else if (PlayerPrefs.GetInt ("VehicleColor")==3) //Selcted Red
 					{
-					if (PlayerPrefs.GetInt ("score") > PlayerPrefs.GetInt ("red")) {
+					if (PlayerPrefs.GetInt ("score") >= PlayerPrefs.GetInt ("red")) {
 						PlayerPrefs.SetInt("score",PlayerPrefs.GetInt ("score")- PlayerPrefs.GetInt("red"));
 						PlayerPrefs.SetInt("red",0);
 						PlayerPrefs.SetInt("isBuyRed",1);
@@ -138,7 +137,7 @@ public class VehicleSelection : MonoBehaviour {
 		}
 					else //Selcted yellow
 					{
-					if (PlayerPrefs.GetInt ("score") > PlayerPrefs.GetInt ("yellow")) {
+					if (PlayerPrefs.GetInt ("score") >= PlayerPrefs.GetInt ("yellow")) {
 						PlayerPrefs.SetInt("score",PlayerPrefs.GetInt ("score")- PlayerPrefs.GetInt("yellow"));
 						PlayerPrefs.SetInt("yellow",0);
 						PlayerPrefs.SetInt("isBuyYellow",1);

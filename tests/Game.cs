@@ -10,11 +10,13 @@ static class Game
 {
 	static readonly StringWriter output = new StringWriter();
 
-	public static void Start(params string[] args)
+	public static string Start(params string[] args)
 	{
 		PlayerPrefs.DeleteAll();
 		Console.SetOut(output);
+		output.GetStringBuilder().Clear();
 		Program.Start(args);
+		return output.ToString();
 	}
 
 	public static string Run(params string[] commands)
@@ -23,5 +25,17 @@ static class Game
 		foreach (var command in commands)
 			Program.Do(command);
 		return output.ToString();
+	}
+
+	/// <summary>As a player gets there: play, the free black car, Level1.</summary>
+	public static string ToLevel(params string[] args)
+	{
+		Start(args);
+		return Run("click play", "click select", "click Level1");
+	}
+
+	public static GameObject Find(string name)
+	{
+		return GameObject.Find(name);
 	}
 }
