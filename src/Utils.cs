@@ -29,16 +29,14 @@ public class Utils
 	// From user defined x percentage
 	public static float percX(float valX){
 		
-		// Same calculation as getX; the input is still treated as an 800-wide value, not a
-		// percentage.
-		float perc = ( (float) valX/800f ) * 100f ;
+		float perc = valX ;
 		return (( (float)perc / 100f ) * Screen.width);
 	}
 	
 	// From user defined y percentage
 	public static float percY(float valY){
 		
-		float perc = ( (float) valY/480f ) * 100f ;
+		float perc = valY ;
 		return (( (float)perc / 100f ) * Screen.height);
 	}
 	

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -34,8 +35,27 @@ static class Game
 		return Run("click play", "click select", "click Level1");
 	}
 
+	public static List<string> Watch(Func<string> read)
+	{
+		var probe = new GameObject("probe").AddComponent<Probe>();
+		probe.read = read;
+		return probe.seen;
+	}
+
 	public static GameObject Find(string name)
 	{
 		return GameObject.Find(name);
+	}
+}
+
+/// <summary>Reads something each frame, after the scripts made before it.</summary>
+class Probe : MonoBehaviour
+{
+	public Func<string> read;
+	public List<string> seen = new List<string>();
+
+	void Update()
+	{
+		seen.Add(read());
 	}
 }

@@ -44,8 +44,8 @@ public class MenuTests
 
 		mainmenu.Isabck = false;
 		Game.ToLevel();
-		Assert.Contains("[ads] showAd interstitialOnGpEnd", Game.Run("send hdCamera Btn_Main"));
-		Assert.Equal(0, Application.loadedLevel);
+		Assert.Contains("[ads] showAd interstitialOnGpEnd", Game.Run("click pause", "send hdCamera Btn_Main"));
+		Assert.Equal((0, 1f), (Application.loadedLevel, Time.timeScale));
 	}
 
 	[Fact]
