@@ -41,7 +41,7 @@ namespace UnityEngine
 			Time.timeSinceLevelLoad += Time.deltaTime;
 			foreach (var b in behaviours.ToList())
 			{
-				if (!b.enabled || !b.gameObject.activeInHierarchy || !behaviours.Contains(b)) continue;
+				if (!b.enabled || !b.gameObject.activeInHierarchy) continue;
 				Awake(b);
 				if (!b.started) { b.started = true; Call(b, "Start"); }
 				Call(b, "Update");
@@ -132,7 +132,9 @@ namespace UnityEngine
 
 		public static void LoadLevel(string name)
 		{
-			LoadLevel(Engine.Scenes.FindIndex(s => s.name == name));
+			int index = Engine.Scenes.FindIndex(s => s.name == name);
+			if (index < 0) Console.WriteLine("[error] no scene " + name);
+			else LoadLevel(index);
 		}
 
 		public static void Quit() { Engine.Quit = true; }

@@ -108,7 +108,6 @@ namespace UnityEngine
 	/// <summary>Orthographic, size 5, looking along +z from its position.</summary>
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		float unit { get { return 5f / (Screen.height / 2f); } }
 
 		public static Camera main { get { return Engine.Objects.Where(g => g.activeInHierarchy && g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null); } }
@@ -116,7 +115,7 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 point)
 		{
 			var c = transform.position;
-			return new Ray(new Vector3(c.x + (point.x - Screen.width / 2f) * unit, c.y + (point.y - Screen.height / 2f) * unit, c.z), new Vector3(0, 0, 1));
+			return new Ray(new Vector3(c.x + (point.x - Screen.width / 2f) * unit, c.y + (point.y - Screen.height / 2f) * unit, c.z));
 		}
 
 		public Vector3 WorldToScreenPoint(Vector3 point)
