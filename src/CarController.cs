@@ -220,6 +220,11 @@ public class CarController : MonoBehaviour
 					brake = 0;
 					apply_brakes = false;
 					apply_gas = false;
+					RightTurnPad.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
+					LeftTurnPad.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
+					isRightTurn = false;
+					isLeftTurn = false;
+					isNoTurn = true;
 					Debug.Log ("In Android platform");
 				}
 			}
@@ -235,6 +240,17 @@ public class CarController : MonoBehaviour
 				
 				ray = hcamera.ScreenPointToRay (Input.mousePosition);
 				
+				// The mouse is the one pointer, so letting go anywhere releases every pad.
+				if(Input.GetMouseButtonUp(0))
+				{
+					RightTurnPad.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
+					LeftTurnPad.transform.localRotation = Quaternion.Euler (0f, 0f, 0f);
+					isRightTurn = false;
+					isLeftTurn = false;
+					isNoTurn = true;
+					apply_brakes = false;
+					apply_gas = false;
+				}
 
 				if (Physics.Raycast (ray, out hit)) {
 					if(Input.GetMouseButton(0))
@@ -294,8 +310,6 @@ public class CarController : MonoBehaviour
 					if(Input.GetMouseButtonUp(0))
 					{
 						
-						// Release only resets a pad if the pointer is still over it; letting go
-						// elsewhere leaves gas or turning latched on.
 						if (Physics.Raycast (ray, out hit)) {
 								
 								if (hit.collider.gameObject == RightTurnPad || hit.collider.gameObject == LeftTurnPad) {
@@ -329,7 +343,7 @@ public class CarController : MonoBehaviour
 				bool keyCheck = false;
 				
 				// The pad flags persist between frames and change only on Began or Ended touches
-				// over a pad, so several fingers can hold different pads.
+				// over a pad, or when no finger is down, so several fingers can hold different pads.
 				for (; i < count &&!isGameOver; i++)//count of touches
 				{
 					touch = Input.GetTouch(i);
@@ -483,8 +497,8 @@ public class CarController : MonoBehaviour
 			GetCollider (0).steerAngle = steer;
 			GetCollider (1).steerAngle = steer;
 			
-			// While braking, rear motor torque is zeroed; front motor torque set earlier for
-			// four-wheel drive is left as it was.
+			// While braking, motor torque is zeroed on all wheels, so four-wheel drive does not
+			// fight the brakes.
 			if (brake > 0) {
 				
 				Debug.Log("Apply Break");
@@ -494,6 +508,8 @@ public class CarController : MonoBehaviour
 				GetCollider (2).brakeTorque = brake ;
 				GetCollider (3).brakeTorque = brake ;
 				
+				GetCollider (0).motorTorque = 0 ;
+				GetCollider (1).motorTorque = 0 ;
 				GetCollider (2).motorTorque = 0 ;
 				GetCollider (3).motorTorque = 0 ;
 			} else {
@@ -521,6 +537,8 @@ public class CarController : MonoBehaviour
 				frdisks [1].localRotation = Quaternion.Euler (0, GetCollider (1).steerAngle, 0);
 
 			} else {
+				GetCollider (0).steerAngle = Input.acceleration.x * 20;
+				GetCollider (1).steerAngle = Input.acceleration.x * 20;
 				frdisks [0].localRotation = Quaternion.Euler (0, Input.acceleration.x * 20, 0);
 				frdisks [1].localRotation = Quaternion.Euler (0, Input.acceleration.x * 20, 0);
 			}
@@ -583,6 +601,8 @@ public class CarController : MonoBehaviour
 		GetCollider (2).brakeTorque = rigidbody.mass * 0.9f ;
 		GetCollider (3).brakeTorque = rigidbody.mass * 0.9f ;
 		
+		GetCollider (0).motorTorque = 0 ;
+		GetCollider (1).motorTorque = 0 ;
 		GetCollider (2).motorTorque = 0 ;
 		GetCollider (3).motorTorque = 0 ;
 	}

@@ -37,6 +37,21 @@ public class LevelTests
 		Assert.Equal(10f, Wheel(1).steerAngle);
 		Game.Run("frames 10", "touch left", "frames 40");
 		Assert.Equal((-15f, -15f), (Wheel(0).steerAngle, Game.Find("disk0").transform.localRotation.eulerAngles.y));
+		Input.touches[0] = new Touch { position = new Vector2(0, 0), phase = TouchPhase.Ended };
+		Game.Run("frames 20");
+		Assert.Equal(0f, Wheel(0).steerAngle);
+
+		Game.Start();
+		PlayerPrefs.SetInt("fourwheeldrive", 1);
+		PlayerPrefs.SetInt("steering", 1);
+		Game.Run("click play", "click select", "click Level1", "touch forward");
+		Assert.Equal(300f, Wheel(0).motorTorque);
+		Game.Run("touch brake");
+		Assert.Equal(0f, Wheel(1).motorTorque);
+		Input.acceleration = new Vector3(0.5f, 0, 0);
+		Game.Run("frames 1");
+		Input.acceleration = new Vector3(0, 0, 0);
+		Assert.Equal(10f, Wheel(0).steerAngle);
 	}
 
 	[Fact]
@@ -161,7 +176,9 @@ public class LevelTests
 		Assert.Equal("red", marker.mainTexture.name);
 		Game.Run("frames 15");
 		Assert.Equal("red1", marker.mainTexture.name);
-		Game.Run("frames 70");
+		Game.Run("frames 15");
+		Assert.Equal("red", marker.mainTexture.name);
+		Game.Run("frames 55");
 		Assert.NotNull(Game.Find("levelnumber"));
 		Game.Run("frames 10");
 		Assert.Null(Game.Find("levelnumber"));
