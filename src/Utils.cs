@@ -15,29 +15,27 @@ public class Utils
 		
 		// For example 400 on a 1920-wide screen gives 50% and 960; the percentage step cancels
 		// out, so it equals valX / 800 × Screen.width.
-		float perc = ( (float) valX/800f ) * 100f ;
-		return (( (float)perc / 100f ) * Screen.width);
+		float perc = ( valX/800f ) * 100f ;
+		return (( perc / 100f ) * Screen.width);
 	}
 	
 	// From predefined y value
 	public static float getY(float valY){
 		
-		float perc = ( (float) valY/480f ) * 100f ;
-		return (( (float)perc / 100f ) * Screen.height);
+		float perc = ( valY/480f ) * 100f ;
+		return (( perc / 100f ) * Screen.height);
 	}
 	
 	// From user defined x percentage
 	public static float percX(float valX){
 		
-		float perc = valX ;
-		return (( (float)perc / 100f ) * Screen.width);
+		return (( valX / 100f ) * Screen.width);
 	}
 	
 	// From user defined y percentage
 	public static float percY(float valY){
 		
-		float perc = valY ;
-		return (( (float)perc / 100f ) * Screen.height);
+		return (( valY / 100f ) * Screen.height);
 	}
 	
 	
