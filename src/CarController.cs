@@ -126,7 +126,7 @@ public class CarController : MonoBehaviour
 		flag = false;
 
 		
-		isFourWheelDrive = (PlayerPrefs.GetInt("fourwheeldrive")==1)?true:false;
+		isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive")==1;
 	}
 	
 	public void SoundStop()
@@ -189,7 +189,7 @@ public class CarController : MonoBehaviour
 
 			if (Input.touchCount > 0) {
 
-				ray = hcamera.ScreenPointToRay (((Vector3)Input.GetTouch(0).position));
+				ray = hcamera.ScreenPointToRay (Input.GetTouch(0).position);
 
 			}		
 			
@@ -492,7 +492,7 @@ public class CarController : MonoBehaviour
 
 			
 			// For example enginePower 500 gives a motor torque of 300 forward or -300 in reverse.
-			power = power * enginePower*1f;
+			power = power * enginePower;
 			
 			GetCollider (0).steerAngle = steer;
 			GetCollider (1).steerAngle = steer;
