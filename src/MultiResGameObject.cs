@@ -5,13 +5,13 @@ using UnityEngine;
 /// </summary> 
 public class MultiResGameObject:MonoBehaviour
 {    
+	public bool MultiresPosition=true;
+	public bool MultiresScale=true;
+		
 	/// <summary>
 	/// Rescales the x scale and x position from an 800×480 layout to the current aspect ratio; y is
 	/// left unchanged.
 	/// </summary>
-	public bool MultiresPosition=true;
-	public bool MultiresScale=true;
-		
 	void Start()
 	{ 
 		
@@ -19,11 +19,9 @@ public class MultiResGameObject:MonoBehaviour
 		float height=Screen.height;
 		
 		float pScaleX  = transform.localScale.x;
-		float pScaleY =transform.localScale.y;
 		// On 800×480 the factor is (480/800) × (5/3) = 1, so nothing changes; on 1920×1080 x grows
 		// by about 1.07.
 		float ScaledX=((pScaleX*480f)/800f)*(width/height);
-		float ScaledY=((pScaleY *800f )/480f)*(width/height);
 		
 		if( MultiresScale)	
 				transform.localScale=new Vector3(ScaledX,transform.localScale.y,transform.localScale.z);
